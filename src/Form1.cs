@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 using System.Windows.Forms;
 using OpenCvSharp;
 using OpenCvSharp.Extensions;
-using static faceapis;
+using static FaceRecognition.faceapis;
 using System.IO;
 using System.Net;
 using System.Threading;
