@@ -17,6 +17,7 @@ using Hompus.VideoInputDevices;
 using System.Media;
 using System.Timers;
 using Timer = System.Threading.Timer;
+using System.Configuration;
 
 
 namespace FaceRecognition
@@ -511,7 +512,7 @@ namespace FaceRecognition
 
             // This is the default photo until a scan resolves. In memory mode with downloaded
             // data, the base64 placeholder is shown instead.
-            picurl = "https://www.melveria.example/images/noface.png";
+            picurl = ConfigurationManager.AppSettings["nofacepicurl"];
             if (usemem && combodowndata.SelectedIndex > 0)
             {
                
@@ -1025,7 +1026,7 @@ namespace FaceRecognition
                         }
                         else
                         {
-                            picurl = "https://www.quasavik.example/images/na.png";
+                            picurl = ConfigurationManager.AppSettings["napicurl"];
                             if (qrtyp == "T")
                             {
                                 textname.Text = info + " Denied as Ticket Use Exceeded";
@@ -1435,7 +1436,7 @@ namespace FaceRecognition
 
 
 
-            string url = "https://www.quasavik.example/images/na.png";
+            string url = ConfigurationManager.AppSettings["napicurl"];
 
             // Loaded after the records so that picurloffline holds the denied image for memory
             // mode.
@@ -1510,7 +1511,7 @@ namespace FaceRecognition
             }
             catch
             {
-                string url = "https://www.quasavik.example/images/na.png";
+                string url = ConfigurationManager.AppSettings["napicurl"];
 
                 urlcontent2base640_2_str(url);
             }

@@ -12,6 +12,7 @@ using OpenCvSharp;
 using System.Net.Http;
 using Microsoft.Win32;
 using System.Media;
+using System.Configuration;
 
 namespace FaceRecognition
 {
@@ -21,7 +22,7 @@ namespace FaceRecognition
         public static string getemaillist(string email, string pass)
         {
             string base64encoded = "";
-            var url = "https://www.melveria.com/facerecog";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/facerecog";
 
             faceapis.getemailrequest request0 = new faceapis.getemailrequest();
             var request = new RestRequest("", Method.Get);
@@ -59,7 +60,7 @@ namespace FaceRecognition
         public static string getcampaignlist(string email, string pass)
         {
             string base64encoded = "";
-            var url = "https://www.melveria.com/facerecog";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/facerecog";
 
             faceapis.getcampaignrequest request0 = new faceapis.getcampaignrequest();
             var request = new RestRequest("", Method.Get);
@@ -97,7 +98,7 @@ namespace FaceRecognition
         public static string getidcampaignlist(string email, string pass, string campaign)
         {
             string base64encoded = "";
-            var url = "https://www.melveria.com/facerecog";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/facerecog";
 
             faceapis.getidcampaignrequest request0 = new faceapis.getidcampaignrequest();
             var request = new RestRequest("", Method.Get);
@@ -135,7 +136,7 @@ namespace FaceRecognition
         //-------------getresendpass-----------
         public static string getresendpass(string email)
         {
-            var url = "https://www.melveria.com/Campaign";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/Campaign";
 
             faceapis.getresendpassrequest request0 = new faceapis.getresendpassrequest();
             var request = new RestRequest("", Method.Get);
@@ -165,7 +166,7 @@ namespace FaceRecognition
         //-------------facecompare-----------
         public static string facecompare(string email, string pass, string apitype, string campaign, string refno, int stationid, string imgencoded)
         {
-            var url = "https://www.melveria.com/facerecog";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/facerecog";
 
             faceapis.getcomparerequest request0 = new faceapis.getcomparerequest();
             var request = new RestRequest("", Method.Get);
@@ -209,7 +210,7 @@ namespace FaceRecognition
             {
                 string base64encoded;
 
-                var url = "https://www.melveria.com/facerecog";
+                var url = ConfigurationManager.AppSettings["serviceurl"] + "/facerecog";
 
                 faceapis.setlockrequest request0 = new faceapis.setlockrequest();
                 var request = new RestRequest("", Method.Get);
@@ -249,7 +250,7 @@ namespace FaceRecognition
         public static string getlocks(string email, string pass, string stationid)
         {
             string base64encoded = "";
-            var url = "https://www.melveria.com/facerecog";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/facerecog";
 
             faceapis.getlockrequest request0 = new faceapis.getlockrequest();
             var request = new RestRequest("", Method.Get);
@@ -365,7 +366,7 @@ namespace FaceRecognition
         public static string putiid(string email, string pass, string id)
         {
             string base64encoded = "";
-            var url = "https://www.melveria.com/Campaign";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/Campaign";
 
             faceapis.getidrequest request0 = new faceapis.getidrequest();
             var request = new RestRequest("", Method.Get);
@@ -404,7 +405,7 @@ namespace FaceRecognition
         public static string getlockaction(string email, string pass, string stationid)
         {
             string base64encoded = "";
-            var url = "https://www.melveria.com/facerecog";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/facerecog";
 
             faceapis.getlockactionrequest request0 = new faceapis.getlockactionrequest();
             var request = new RestRequest("", Method.Get);
@@ -442,7 +443,7 @@ namespace FaceRecognition
         public static string getqrid(string email, string pass, string qrid, string campaign, string image)
         {
             string base64encoded = "";
-            var url = "https://www.melveria.com/Campaign";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/Campaign";
 
             faceapis.getqridrequest request0 = new faceapis.getqridrequest();
             var request = new RestRequest("", Method.Get);
@@ -509,7 +510,7 @@ namespace FaceRecognition
         public static string getqrdata(string email, string pass, string campaign, int datalimit)
         {
             string base64encoded = "";
-            var url = "https://www.melveria.com/Campaign";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/Campaign";
 
             faceapis.getqrdatarequest request0 = new faceapis.getqrdatarequest();
             var request = new RestRequest("", Method.Get);
@@ -548,7 +549,7 @@ namespace FaceRecognition
         //-------------getqrdataofflineupdate-----------
         public static string getqrdataofflineupdate(string email, string pass, faceapis.getqrdataoffline1 responseqrdata2)
         {
-            var url = "https://www.melveria.com/Campaign";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/Campaign";
 
             faceapis.getqrdataoffline request0 = new faceapis.getqrdataoffline();
             var request = new RestRequest("", Method.Get);
@@ -581,7 +582,7 @@ namespace FaceRecognition
         public static string getqrsearchname(string email, string pass, string name)
         {
             string base64encoded = "";
-            var url = "https://www.melveria.com/facerecog";
+            var url = ConfigurationManager.AppSettings["serviceurl"] + "/facerecog";
 
             faceapis.getsearchnamerequest request0 = new faceapis.getsearchnamerequest();
             var request = new RestRequest("", Method.Get);
