@@ -1155,7 +1155,7 @@ namespace FaceRecognition
                                     // equals lc.
                                     responseqrdata.result = new getqrdataresult[lc];
 
-                                    facefunctions.readofflineinput(currentofflineinputpath, responseqrdata, lc);
+                                    facefunctions.readofflineinput(currentofflineinputpath, ref responseqrdata, lc);
 
                                 }
 
@@ -1821,7 +1821,7 @@ namespace FaceRecognition
                             responseqrdata = new getqrdataresponse();
                             responseqrdata.result = new getqrdataresult[lc];
 
-                            facefunctions.readofflineinput(currentofflineinputpath, responseqrdata, lc);
+                            facefunctions.readofflineinput(currentofflineinputpath, ref responseqrdata, lc);
 
                            
 

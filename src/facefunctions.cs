@@ -339,7 +339,7 @@ namespace FaceRecognition
             {
 
                 string switchval = ip1.Substring(lastidx + 1, 1);
-                if (switchstate == "@on")
+                if (switchstate == "on")
                 {
                     switchval = "@1" + switchval;
                 }
@@ -949,7 +949,7 @@ namespace FaceRecognition
         //-------------readoffline-----------
 
         //-------------readofflineinput-----------
-        public static void readofflineinput(string filepath, faceapis.getqrdataresponse recordfin, long linesize)
+        public static void readofflineinput(string filepath, ref faceapis.getqrdataresponse recordfin, long linesize)
         {
             int inum = 0;
 
@@ -957,21 +957,24 @@ namespace FaceRecognition
             {
                 using (System.IO.StreamReader r = new System.IO.StreamReader(filepath, false))
                 {
-                    string line = r.ReadLine();
+                    while (!r.EndOfStream)
+                    {
+                        string line = r.ReadLine();
 
-                    string[] parts = line.Split('|');
+                        string[] parts = line.Split('|');
 
-                    recordfin.result[inum].active = parts[0];
-                    recordfin.result[inum].typ = parts[1];
-                    recordfin.result[inum].info = parts[2];
-                    recordfin.result[inum].id = parts[3];
-                    recordfin.result[inum].cemail = parts[4];
-                    recordfin.result[inum].picurl = parts[5];
-                    recordfin.result[inum].comment = parts[6];
-                    recordfin.result[inum].accessed = parts[7];
-                    recordfin.result[inum].accessedmax = parts[8];
-                    recordfin.result[inum].qrsecure = parts[9];
-                    inum++;
+                        recordfin.result[inum].active = parts[0];
+                        recordfin.result[inum].typ = parts[1];
+                        recordfin.result[inum].info = parts[2];
+                        recordfin.result[inum].id = parts[3];
+                        recordfin.result[inum].cemail = parts[4];
+                        recordfin.result[inum].picurl = parts[5];
+                        recordfin.result[inum].comment = parts[6];
+                        recordfin.result[inum].accessed = parts[7];
+                        recordfin.result[inum].accessedmax = parts[8];
+                        recordfin.result[inum].qrsecure = parts[9];
+                        inum++;
+                    }
                 }
                 recordfin.maxcount = inum;
             }
