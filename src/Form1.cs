@@ -663,7 +663,10 @@ namespace FaceRecognition
 
 
                 // A failed read skips straight to the refresh check and the 500 ms pause.
-                if (vc.Read(frame))
+                // stopbut_Click releases the cameras under the same locks, never during a read.
+                bool framebol;
+                lock (vc) framebol = vc.Read(frame);
+                if (framebol)
                 {
                     // Mirrored horizontally, and both the preview and the decoder get the mirrored
                     // image.
@@ -738,7 +741,8 @@ namespace FaceRecognition
                         if (photocheck.Checked)
                         {
 
-                            if (vc2.Read(frame))
+                            lock (vc2) framebol = vc2.Read(frame);
+                            if (framebol)
                             {
 
 
@@ -1691,8 +1695,8 @@ namespace FaceRecognition
             }
             timer1.Enabled = false;
 
-            vc.Release();
-            vc2.Release();
+            lock (vc) vc.Release();
+            lock (vc2) vc2.Release();
             startbut.Enabled = true;
             button3.Enabled = true;
             stopbut.Enabled = false;
