@@ -137,17 +137,22 @@ namespace ServiceStandIn
                 {
                     return;
                 }
-                try
-                {
-                    Answer(context);
-                }
-                catch (Exception e)
-                {
-                    Note("error " + context.Request.Url.AbsolutePath + ": " + e.Message);
-                    context.Response.StatusCode = 500;
-                }
-                context.Response.Close();
+                ThreadPool.QueueUserWorkItem(_ => Respond(context));
             }
+        }
+
+        private void Respond(HttpListenerContext context)
+        {
+            try
+            {
+                Answer(context);
+            }
+            catch (Exception e)
+            {
+                Note("error " + context.Request.Url.AbsolutePath + ": " + e.Message);
+                context.Response.StatusCode = 500;
+            }
+            context.Response.Close();
         }
 
         private void Answer(HttpListenerContext context)
@@ -207,7 +212,10 @@ namespace ServiceStandIn
 
         private void Note(string line)
         {
-            Log.Add(line);
+            lock (this)
+            {
+                Log.Add(line);
+            }
             Console.WriteLine(line);
         }
 
