@@ -437,6 +437,12 @@ namespace FaceRecognition
             displaytimers.Enabled= false;
             // textalert stays visible for 2.5 s after the download mode changes.
             offtimer.Interval = 2500;
+            // The scan loop shows these from its own thread. Under Mono a control's window belongs
+            // to the thread that creates it, and only that thread paints it, so they are created here.
+            foreach (Control shown in new Control[] { textcomment, textname, picturestatus, picturestatus2 })
+            {
+                shown.CreateControl();
+            }
             textalert.Visible = false;
             textcomment.Visible = false;
             textname.Visible = false;
