@@ -108,7 +108,7 @@ namespace FaceRecognition.Tests
                 station.Scan(false, "QR-1001", "QR-1001", "QR-1001", "QR-1002");
                 Station.WaitFor(() => Station.Served(s => s.Scans.Any(c => c.id == "QR-1002")));
                 Assert.Equal(1, Station.Served(s => s.Scans.Count(c => c.id == "QR-1001")));
-                station.Click("stopbut");
+                station.Stop();
 
                 station.Do(() => station.Get<CheckBox>("dupscan").Checked = false);
                 station.Scan(false, "QR-1001", "QR-1001", "QR-1002");
@@ -180,7 +180,7 @@ namespace FaceRecognition.Tests
                     station.Choose("comboswitch", toggles[i]);
                     station.Scan(false, "QR-1001");
                     Station.WaitFor(() => Station.Served(s => s.Log.Count(l => l.StartsWith("setlockstate"))) == 2 * (i + 1));
-                    station.Click("stopbut");
+                    station.Stop();
                 }
                 Assert.Equal(new[] { "off", "on", "off", "off", "on" }, Switched("door-1"));
                 Assert.Equal("1", Station.Served(s => s.LockStates.Values.Distinct().Single()));
@@ -231,7 +231,7 @@ namespace FaceRecognition.Tests
                 station.Online();
                 station.Scan(false, "QR-1001");
                 Station.WaitFor(() => Station.Served(s => s.Scans.Count) == 1);
-                station.Click("stopbut");
+                station.Stop();
                 Assert.True(station.Enabled("startbut"));
                 Assert.False(station.Enabled("stopbut"));
                 station.Click("startbut");

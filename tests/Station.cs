@@ -235,6 +235,15 @@ namespace FaceRecognition.Tests
             Click("startbut");
         }
 
+        /// <summary>Stops the scanner as a person would, not within the instant of a grant.</summary>
+        public void Stop()
+        {
+            // Mono's PictureBox refuses a new ImageLocation while the last one still loads, and
+            // Start sets one.
+            Thread.Sleep(1000);
+            Click("stopbut");
+        }
+
         public static string OfflineLine(string id, string image = "NA")
         {
             return string.Join("--sep--", id, "http://127.0.0.1/images/x.png", "A", "Concert", "Info", "a@example.com", "2026", "12", "01", "10", "20", "30", image);

@@ -146,13 +146,14 @@ namespace ServiceStandIn
             try
             {
                 Answer(context);
+                context.Response.Close();
             }
             catch (Exception e)
             {
+                // A request that cannot be read, or a client gone before the answer, gets no answer.
                 Note("error " + context.Request.Url.AbsolutePath + ": " + e.Message);
-                context.Response.StatusCode = 500;
+                context.Response.Abort();
             }
-            context.Response.Close();
         }
 
         private void Answer(HttpListenerContext context)
