@@ -39,8 +39,9 @@ namespace FaceRecognition.Tests
                 station.Choose("comboBox_limit", "1 year");
                 station.Download("Y - from DB", "Gym");
                 Assert.Equal(1, Station.Logged("getqrdata Gym, limit 1: 2 records"));
-                Assert.True(station.Showed("Offline Images Loading") > 0);
                 Assert.True(station.Showed("Offline Data Loaded 50% of 2 Records") > 0);
+                // Each record's progress is shown by a thread of its own, which may come late.
+                Station.WaitFor(() => station.Showed("Offline Images Loading") > 0);
                 Assert.True(station.Enabled("button2") && station.Enabled("button3"));
             }
         }

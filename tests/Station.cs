@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Configuration;
 using System.Diagnostics;
+using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
@@ -218,10 +219,21 @@ namespace FaceRecognition.Tests
             string folder = Path.Combine(Path.GetTempPath(), "qrframes-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
             var writer = new BarcodeWriter { Format = BarcodeFormat.QR_CODE, Options = { Width = 240, Height = 240 } };
-            for (int i = 0; i < codes.Length; i++)
+            // Two frames without a code come first, as a person steps up: the picture that Start
+            // loads has arrived before a grant replaces it (Mono's PictureBox refuses an overlap).
+            string[] frames = new[] { "", "" }.Concat(codes).ToArray();
+            for (int i = 0; i < frames.Length; i++)
             {
-                using (var frame = writer.Write(codes[i]))
+                using (var frame = writer.Write(frames[i] == "" ? "-" : frames[i]))
                 {
+                    if (frames[i] == "")
+                    {
+                        // The same kind of picture, so that the sequence decodes alike, but white.
+                        using (var paint = Graphics.FromImage(frame))
+                        {
+                            paint.Clear(Color.White);
+                        }
+                    }
                     frame.Save(Path.Combine(folder, "qr" + i.ToString("000") + ".png"), ImageFormat.Png);
                     frame.Save(Path.Combine(folder, "photo" + i.ToString("000") + ".png"), ImageFormat.Png);
                 }
