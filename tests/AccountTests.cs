@@ -20,7 +20,7 @@ namespace FaceRecognition.Tests
             using (var station = new Station())
             {
                 station.Login();
-                Assert.True(station.Showed("Melveria QR Tracker : 2 Offline Records ready to Post to Cloud") > 0);
+                Assert.Contains("Melveria QR Tracker : 2 Offline Records ready to Post to Cloud", station.TitleLog());
                 Assert.Equal(new[] { "All", "Concert", "Gym", "Expo" }, station.Items("combocamp"));
                 Assert.Equal(1, Station.Logged("getlocks station 1"));
             }

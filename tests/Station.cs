@@ -94,7 +94,16 @@ namespace FaceRecognition.Tests
                 Click("stopbut");
             }
             Do(() => Form.Close());
-            closed.WaitOne(30000);
+            Assert.True(closed.WaitOne(30000), "the window did not close");
+        }
+
+        /// <summary>Every title shown so far, a line each.</summary>
+        public string TitleLog()
+        {
+            lock (Titles)
+            {
+                return string.Join("\n", Titles);
+            }
         }
 
         /// <summary>How many of the titles shown so far contain the text.</summary>
