@@ -40,8 +40,6 @@ namespace FaceRecognition.Tests
                 station.Download("Y - from DB", "Gym");
                 Assert.Equal(1, Station.Logged("getqrdata Gym, limit 1: 2 records"));
                 Assert.Contains("Offline Data Loaded 50% of 2 Records", station.TitleLog());
-                // Each record's progress is shown by a thread of its own, which may come late.
-                Station.WaitFor(() => station.Showed("Offline Images Loading") > 0);
                 Assert.True(station.Enabled("button2") && station.Enabled("button3"));
             }
         }

@@ -37,6 +37,8 @@ namespace FaceRecognition.Tests
         /// </summary>
         private static readonly BlockingCollection<Action> uiWork = StartUiThread();
 
+        private static Form1 last;
+
         public Form1 Form;
         /// <summary>Every title the window has shown.</summary>
         public readonly List<string> Titles = new List<string>();
@@ -74,8 +76,8 @@ namespace FaceRecognition.Tests
                 typeof(Form1).Assembly.EntryPoint.Invoke(null, new object[0]);
                 closed.Set();
             });
-            WaitFor(() => Application.OpenForms.Count > 0 && Application.OpenForms[0].Visible);
-            Form = (Form1)Application.OpenForms[0];
+            WaitFor(() => (Form = Shown()) != null);
+            last = Form;
             Do(() =>
             {
                 Titles.Add(Form.Text);
@@ -84,6 +86,19 @@ namespace FaceRecognition.Tests
             });
             // The Login and Campaign handlers read Form.ActiveForm, which the window manager sets.
             WaitFor(() => System.Windows.Forms.Form.ActiveForm == Form);
+        }
+
+        /// <summary>The window this station's start opened, not the last one still closing.</summary>
+        private static Form1 Shown()
+        {
+            try
+            {
+                return Application.OpenForms.OfType<Form1>().FirstOrDefault(f => f != last && f.Visible);
+            }
+            catch (InvalidOperationException)
+            {
+                return null;
+            }
         }
 
         public void Dispose()
@@ -103,15 +118,6 @@ namespace FaceRecognition.Tests
             lock (Titles)
             {
                 return string.Join("\n", Titles);
-            }
-        }
-
-        /// <summary>How many of the titles shown so far contain the text.</summary>
-        public int Showed(string part)
-        {
-            lock (Titles)
-            {
-                return Titles.Count(t => t.Contains(part));
             }
         }
 
