@@ -22,6 +22,8 @@ if [ -z "${DISPLAY:-}" ]; then
   pids="$pids $!"
   echo "display $DISPLAY"
 fi
+# Without a sound card, ALSA's null device takes the sounds (stubs/sound).
+grep -qs '^ *[0-9]' /proc/asound/cards || export ALSA_CONFIG_PATH="$PWD/stubs/sound/asound.conf"
 mono stubs/service/bin/Debug/net48/Service.exe "$port" &
 pids="$pids $!"
 cd "$out"

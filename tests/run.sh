@@ -18,6 +18,8 @@ while [ ! -s "$displayfile" ]; do sleep 0.1; done
 export DISPLAY=":$(cat "$displayfile")"
 metacity >/dev/null 2>&1 &
 sleep 1
+# Without a sound card, ALSA's null device takes the sounds (stubs/sound).
+grep -qs '^ *[0-9]' /proc/asound/cards || export ALSA_CONFIG_PATH="$PWD/stubs/sound/asound.conf"
 set +e
 mono "$out/xunit.console.exe" "$out/FaceRecognition.Tests.dll" -noshadow "$@" | tee "$out/xunit.log"
 status=${PIPESTATUS[0]}
