@@ -69,6 +69,7 @@ namespace FaceRecognition
 
         private static System.Threading.Timer displaytimers2;
         private System.Timers.Timer displaytimers;
+        private Thread scanthread;
         private System.Timers.Timer timer2;
 
 
@@ -416,6 +417,13 @@ namespace FaceRecognition
 
         private void Form1_Closing(object sender, FormClosingEventArgs e)
         {
+            // Closing ends the scan loop. Its last pass may still show a result through Invoke,
+            // so the form handles messages until that pass is over.
+            timerbol = false;
+            while (scanthread != null && !scanthread.Join(10))
+            {
+                Application.DoEvents();
+            }
             facefunctions.savepass(textemail.Text, textpass.Text,currentpath);
         }
         private void Form1_Load(object sender, EventArgs e)
@@ -435,11 +443,14 @@ namespace FaceRecognition
 
             displaytimers.AutoReset = false;
             displaytimers.Enabled= false;
+            // displaytimerfunc resets the display, so it runs on the form's thread.
+            displaytimers.SynchronizingObject = this;
             // textalert stays visible for 2.5 s after the download mode changes.
             offtimer.Interval = 2500;
-            // The scan loop shows these from its own thread. Under Mono a control's window belongs
-            // to the thread that creates it, and only that thread paints it, so they are created here.
-            foreach (Control shown in new Control[] { textcomment, textname, picturestatus, picturestatus2 })
+            // The scan loop shows the status pictures from its own thread. Under Mono a control's
+            // window belongs to the thread that creates it, and only that thread paints it, so they
+            // are created here.
+            foreach (Control shown in new Control[] { picturestatus, picturestatus2 })
             {
                 shown.CreateControl();
             }
@@ -596,9 +607,10 @@ namespace FaceRecognition
             picturestatus2.Visible = false;
 
             timerbol = true;
-            // launcher keeps looping until stopbut_Click clears timerbol.
+            // launcher keeps looping until stopbut_Click or Form1_Closing clears timerbol.
             Thread processthread = new Thread(launcher);
             processthread.Start();
+            scanthread = processthread;
 
         }
 
@@ -655,7 +667,8 @@ namespace FaceRecognition
         /// <summary>
         /// Scan loop on a worker thread. It reads a frame, decodes a QR code, checks it online or
         /// in the downloaded list, shows granted or denied, switches locks, and once a day
-        /// refreshes locks and offline data. Controls are set directly from this thread.
+        /// refreshes locks and offline data. Controls are set directly from this thread, but the
+        /// name and comment boxes through Invoke on the form's thread.
         /// </summary>
         private void launcher()
         {
@@ -931,12 +944,16 @@ namespace FaceRecognition
                                 pictureid.ImageLocation = null;
                             }
 
+                            // The result is shown on the form's thread: under Mono a control set from
+                            // this thread is not reliably painted.
+                            Invoke((MethodInvoker)delegate {
                             textcomment.Visible = true;
                             textname.Visible = true;
                             textname.Text = info;
 
 
                             textcomment.Text = comment;
+                            });
                             displaybol = false;
                            
 
@@ -1037,6 +1054,7 @@ namespace FaceRecognition
                         else
                         {
                             picurl = ConfigurationManager.AppSettings["napicurl"];
+                            Invoke((MethodInvoker)delegate {
                             if (qrtyp == "T")
                             {
                                 textname.Text = info + " Denied as Ticket Use Exceeded";
@@ -1051,6 +1069,7 @@ namespace FaceRecognition
                             textcomment.Visible = false;
 
                             pictureid.Visible = true;
+                            });
                             Thread.Sleep(100);
                             try
                             {
@@ -1069,7 +1088,9 @@ namespace FaceRecognition
                             {
                                 pictureid.ImageLocation = null;
                             }
+                            Invoke((MethodInvoker)delegate {
                             textname.Visible = true;
+                            });
 
                             if (qrid != "Not Found")
                             {
@@ -1091,6 +1112,7 @@ namespace FaceRecognition
                         // this idle state from overwriting it.
                         if (displaybol)
                         {
+                            Invoke((MethodInvoker)delegate {
                             if (qrtyp == "T")
                             {
                                 textname.Text = info + " Denied as Ticket Not Valid";
@@ -1105,6 +1127,7 @@ namespace FaceRecognition
                             picturestatus2.Visible = true;
                             pictureid.Visible = false;
                             textcomment.Visible = false;
+                            });
                         }
                     }
 

@@ -239,6 +239,19 @@ namespace FaceRecognition.Tests
         }
 
         [Fact]
+        public void ClosingWhileScanningEndsTheLoop()
+        {
+            var station = new Station();
+            station.Login();
+            station.Online();
+            station.Scan(false, "QR-1001", "", "", "", "", "QR-1002");
+            Station.WaitFor(() => Station.Served(s => s.Scans.Count) == 1);
+            station.Close();
+            Thread.Sleep(5000);
+            Assert.Equal(new[] { "QR-1001" }, Station.Served(s => s.Scans.Select(scan => scan.id).ToArray()));
+        }
+
+        [Fact]
         public void SyncPostsOfflineRecordsInBatchesOfFiftyThenEmptiesTheFile()
         {
             File.WriteAllLines(Station.OfflineRecords, Enumerable.Range(0, 120).Select(i => Station.OfflineLine("QR-1001")));

@@ -108,6 +108,12 @@ namespace FaceRecognition.Tests
             {
                 Click("stopbut");
             }
+            Close();
+        }
+
+        /// <summary>Closes the window as its close button does, and waits until it is gone.</summary>
+        public void Close()
+        {
             Do(() => Form.Close());
             Assert.True(closed.WaitOne(30000), "the window did not close");
         }
