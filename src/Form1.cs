@@ -1449,9 +1449,9 @@ namespace FaceRecognition
 
 
                    
-                    // Rounded share of records done before this one. i = 50 of maxcount 200 gives
-                    // 25, and with 10 records the last pass reports 90.
-                    j = (int)Math.Round(100d * ((double)i / (double)responseqrdata.maxcount));
+                    // Rounded share of records done, this one included. i = 49 of maxcount 200 gives
+                    // 25, and the last pass reports 100.
+                    j = (int)Math.Round(100d * ((double)(i + 1) / (double)responseqrdata.maxcount));
 
                     global_percent1 = j;
                     // Each record starts a thread that only sets the title text. Form.ActiveForm

@@ -39,7 +39,7 @@ namespace FaceRecognition.Tests
                 station.Choose("comboBox_limit", "1 year");
                 station.Download("Y - from DB", "Gym");
                 Assert.Equal(1, Station.Logged("getqrdata Gym, limit 1: 2 records"));
-                Assert.Contains("Offline Data Loaded 50% of 2 Records", station.TitleLog());
+                Assert.Contains("Offline Data Loaded 100% of 2 Records", station.TitleLog());
                 Assert.True(station.Enabled("button2") && station.Enabled("button3"));
             }
         }
@@ -58,7 +58,7 @@ namespace FaceRecognition.Tests
             {
                 station.Login();
                 station.Download("Y - from File", "Concert");
-                Assert.Contains("Offline Data Loaded 67% of 3 Records", station.TitleLog());
+                Assert.Contains("Offline Data Loaded 100% of 3 Records", station.TitleLog());
                 station.Type("textBox2", "jon");
                 station.Click("button3");
                 Assert.Equal(new[] { "Jon guest-Jon Reed" }, station.Items("comboBoxlookup"));
