@@ -668,7 +668,7 @@ namespace FaceRecognition
         /// Scan loop on a worker thread. It reads a frame, decodes a QR code, checks it online or
         /// in the downloaded list, shows granted or denied, switches locks, and once a day
         /// refreshes locks and offline data. Controls are set directly from this thread, but the
-        /// name and comment boxes through Invoke on the form's thread.
+        /// preview and the name and comment boxes through Invoke on the form's thread.
         /// </summary>
         private void launcher()
         {
@@ -691,6 +691,7 @@ namespace FaceRecognition
                     // image.
                     frame = frame.Flip(FlipMode.Y);
                     Image imgFrame = BitmapConverter.ToBitmap(frame);
+                    Invoke((MethodInvoker)delegate {
                     if (picturescan.Image != null)
                     {
                         // The previous preview is disposed before replacement, since one new
@@ -698,6 +699,7 @@ namespace FaceRecognition
                         picturescan.Image.Dispose();
                     }
                     picturescan.Image = imgFrame;
+                    });
 
                     qrid = "";
                     Bitmap bitmap = BitmapConverter.ToBitmap(frame);
