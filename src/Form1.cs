@@ -668,7 +668,8 @@ namespace FaceRecognition
         /// Scan loop on a worker thread. It reads a frame, decodes a QR code, checks it online or
         /// in the downloaded list, shows granted or denied, switches locks, and once a day
         /// refreshes locks and offline data. Controls are set directly from this thread, but the
-        /// preview and the name and comment boxes through Invoke on the form's thread.
+        /// preview, the name and comment boxes, and the status and ID pictures (their visibility
+        /// and the ID picture itself) through Invoke on the form's thread.
         /// </summary>
         private void launcher()
         {
@@ -926,10 +927,13 @@ namespace FaceRecognition
                         {
                            
 
+                            Invoke((MethodInvoker)delegate {
                             picturestatus.Visible = true;
                             picturestatus2.Visible = false;
                             pictureid.Visible = true;
+                            });
                             Thread.Sleep(100);
+                            Invoke((MethodInvoker)delegate {
                             try
                             {
                                 if (usemem && combodowndata.SelectedIndex > 0)
@@ -945,6 +949,7 @@ namespace FaceRecognition
                             {
                                 pictureid.ImageLocation = null;
                             }
+                            });
 
                             // The result is shown on the form's thread: under Mono a control set from
                             // this thread is not reliably painted.
@@ -1073,6 +1078,7 @@ namespace FaceRecognition
                             pictureid.Visible = true;
                             });
                             Thread.Sleep(100);
+                            Invoke((MethodInvoker)delegate {
                             try
                             {
                                 if (usemem && combodowndata.SelectedIndex > 0)
@@ -1090,6 +1096,7 @@ namespace FaceRecognition
                             {
                                 pictureid.ImageLocation = null;
                             }
+                            });
                             Invoke((MethodInvoker)delegate {
                             textname.Visible = true;
                             });
