@@ -2057,7 +2057,7 @@ namespace FaceRecognition
 
         /// <summary>
         /// Posts every line of offlinerecords.txt to the service in batches of 50. A failed or
-        /// unparsable batch only sets the message text, and the loop moves on to the next batch.
+        /// unparsable batch sets the message text and ends the sync, so the file is kept whole.
         /// </summary>
         private void offlinesyncfromfile()
         {
@@ -2140,12 +2140,14 @@ namespace FaceRecognition
                         {
                             textcomment.Text = "Offline Sync: " + respd.statusmsg;
                             button2.Enabled = true;
+                            break;
                         }
                     }
                     catch
                     {
                         textcomment.Text = "Offline Sync: No Connection, Post Failed";
                         button2.Enabled = true;
+                        break;
                     }
                    
                 }

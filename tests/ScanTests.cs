@@ -280,6 +280,14 @@ namespace FaceRecognition.Tests
                 Station.WithServiceDown(() => station.Click("button2"));
                 Assert.Equal("Offline Sync: No Connection, Post Failed", station.Text("textcomment"));
                 Assert.Equal(new[] { "QR-1001" }, OfflineIds());
+
+                // A refused first batch keeps the file whole, though the next one would pass.
+                File.WriteAllLines(Station.OfflineRecords, new[] { Station.OfflineLine("QR-0000") }.Concat(Enumerable.Repeat(Station.OfflineLine("QR-1001"), 50)));
+                station.Type("textpass", "gatepass1");
+                station.Click("button2");
+                Assert.Equal("Offline Sync: Unknown ID QR-0000", station.Text("textcomment"));
+                Assert.Equal(51, OfflineIds().Length);
+                Assert.Empty(Station.Served(s => s.Scans));
             }
         }
 

@@ -386,14 +386,14 @@ namespace ServiceStandIn
             JArray data = request["data"] as JArray ?? new JArray();
             Note("getqrdataofflineupdate: " + data.Count + " records" + (account == null ? ", refused" : ""));
             if (account == null) return new { statusmsg = "Invalid Login" };
+            // A batch with an ID the account does not hold is refused whole.
+            JToken unknown = data.FirstOrDefault(scan => !Records(account, "All").Any(r => r.id == (string)scan["id"]));
+            if (unknown != null) return new { statusmsg = "Unknown ID " + unknown["id"] };
             foreach (JToken scan in data)
             {
-                Record record = Records(account, "All").FirstOrDefault(r => r.id == (string)scan["id"]);
-                if (record != null)
-                {
-                    string time = scan["year"] + "-" + scan["month"] + "-" + scan["day"] + " " + scan["hour"] + ":" + scan["minute"] + ":" + scan["second"];
-                    RecordScan(record, time, (string)scan["image"], "offline");
-                }
+                Record record = Records(account, "All").First(r => r.id == (string)scan["id"]);
+                string time = scan["year"] + "-" + scan["month"] + "-" + scan["day"] + " " + scan["hour"] + ":" + scan["minute"] + ":" + scan["second"];
+                RecordScan(record, time, (string)scan["image"], "offline");
             }
             return new { statusmsg = "Success" };
         }
