@@ -1444,17 +1444,24 @@ namespace FaceRecognition
 
                     
 
-                    Stream stream = await (await httpClient.GetAsync(responseqrdata.result[i].picurl)).Content.ReadAsStreamAsync();
-
-                    using (var ms = new MemoryStream())
+                    // An image that cannot be fetched keeps its URL, and loading goes on.
+                    try
                     {
-                        stream.CopyTo(ms);
-                        byte[] data = ms.ToArray();
-                        string s = Convert.ToBase64String(data);
-                        filestringbase64 = s;
-                    }
+                        Stream stream = await (await httpClient.GetAsync(responseqrdata.result[i].picurl)).Content.ReadAsStreamAsync();
 
-                    responseqrdata.result[i].picurl = filestringbase64;
+                        using (var ms = new MemoryStream())
+                        {
+                            stream.CopyTo(ms);
+                            byte[] data = ms.ToArray();
+                            string s = Convert.ToBase64String(data);
+                            filestringbase64 = s;
+                        }
+
+                        responseqrdata.result[i].picurl = filestringbase64;
+                    }
+                    catch
+                    {
+                    }
 
 
                    
@@ -1518,20 +1525,27 @@ namespace FaceRecognition
         {
 
 
-            HttpClient client = new HttpClient();
-            Stream result = await (await client.GetAsync(fileUrl)).Content.ReadAsStreamAsync();
-
-
-
-            using (var ms = new MemoryStream())
+            // A placeholder that cannot be fetched leaves picurloffline as it was.
+            try
             {
-                result.CopyTo(ms);
-                byte[] data = ms.ToArray();
-                string s = Convert.ToBase64String(data);
-                filestringbase64 = s;
-            }
+                HttpClient client = new HttpClient();
+                Stream result = await (await client.GetAsync(fileUrl)).Content.ReadAsStreamAsync();
 
-            picurloffline = filestringbase64;
+
+
+                using (var ms = new MemoryStream())
+                {
+                    result.CopyTo(ms);
+                    byte[] data = ms.ToArray();
+                    string s = Convert.ToBase64String(data);
+                    filestringbase64 = s;
+                }
+
+                picurloffline = filestringbase64;
+            }
+            catch
+            {
+            }
 
 
         }

@@ -52,7 +52,8 @@ namespace FaceRecognition.Tests
             {
                 "Y|A|Hal Nye|FILE-1|hal@example.com|" + picture + "|Hal guest|0|0|N",
                 "Y|A|Ida Cole|FILE-2|ida@example.com|" + picture + "|Ida guest|0|0|N",
-                "Y|A|Jon Reed|FILE-3|jon@example.com|" + picture + "|Jon guest|0|0|N",
+                // A picture that cannot be fetched is skipped.
+                "Y|A|Jon Reed|FILE-3|jon@example.com|http://127.0.0.1:1/jon.png|Jon guest|0|0|N",
             });
             using (var station = new Station())
             {
