@@ -1773,7 +1773,14 @@ namespace FaceRecognition
         {
             Thread processthread = new Thread(() =>
            {
-               launcher2();
+               // A failed or unreadable service reply leaves the campaign unloaded.
+               try
+               {
+                   launcher2();
+               }
+               catch
+               {
+               }
 
            });
             processthread.Start();
@@ -1827,7 +1834,7 @@ namespace FaceRecognition
             // them back on.
             if (combodowndata.SelectedIndex > 0)
             {
-                Form.ActiveForm.Text = "Melveria QR Tracker : Offline Data Loading (BUSY)";
+                Text = "Melveria QR Tracker : Offline Data Loading (BUSY)";
 
                 startbut.Enabled = false;
                 button2.Enabled= false;
@@ -1836,7 +1843,7 @@ namespace FaceRecognition
             }
             else
             {
-                Form.ActiveForm.Text = "Melveria QR Tracker";
+                Text = "Melveria QR Tracker";
             }
 
 
@@ -1861,7 +1868,7 @@ namespace FaceRecognition
                     if (combodowndata.SelectedIndex == 1)
                     {
                         string resp = facefunctions.getqrdata(textemail.Text, textpass.Text, combocamp.Text, comboBox_limit.SelectedIndex);
-                        Form.ActiveForm.Text = "Melveria QR Tracker : Offline Data Processing (BUSY)";
+                        Text = "Melveria QR Tracker : Offline Data Processing (BUSY)";
 
                         responseqrdata = JsonConvert.DeserializeObject<getqrdataresponse>(faceapis.Cstr(Convert.FromBase64String(resp)));
 

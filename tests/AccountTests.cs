@@ -51,6 +51,17 @@ namespace FaceRecognition.Tests
                 Assert.False(station.Enabled("startbut"));
                 station.Choose("combocamp", "Concert");
                 Station.WaitFor(() => station.Enabled("startbut") && station.Enabled("button3"));
+
+                // Without the service the choice loads nothing, and the next one still works.
+                station.Do(() => station.Get<Button>("startbut").Enabled = false);
+                Station.WithServiceDown(() =>
+                {
+                    station.Choose("combocamp", "Gym");
+                    System.Threading.Thread.Sleep(2000);
+                });
+                Assert.False(station.Enabled("startbut"));
+                station.Choose("combocamp", "Concert");
+                Station.WaitFor(() => station.Enabled("startbut"));
             }
         }
 
