@@ -2252,7 +2252,7 @@ namespace FaceRecognition
         /// </summary>
         private void button3_Click(object sender, EventArgs e)
         {
-            button4.Enabled = true;
+            button4.Enabled = false;
             if (combodowndata.SelectedIndex > 0)
             {
                 facefunctions.getqrsearchnameoffline(textemail.Text, textpass.Text, textBox2.Text, responseqrdata, ref responseqrsearchname);
@@ -2275,12 +2275,13 @@ namespace FaceRecognition
             if (comboBoxlookup.Items.Count > 0)
             {
                 comboBoxlookup.SelectedIndex = 0;
+                button4.Enabled = true;
             }
         }
 
         private void button3fn()
         {
-            button4.Enabled = true;
+            button4.Enabled = false;
             if (combodowndata.SelectedIndex > 0)
             {
                 facefunctions.getqrsearchnameoffline(textemail.Text, textpass.Text, textBox2.Text, responseqrdata, ref responseqrsearchname);
@@ -2303,6 +2304,7 @@ namespace FaceRecognition
             if (comboBoxlookup.Items.Count > 0)
             {
                 comboBoxlookup.SelectedIndex = 0;
+                button4.Enabled = true;
             }
         }
 

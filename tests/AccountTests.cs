@@ -86,6 +86,12 @@ namespace FaceRecognition.Tests
                 Station.WaitFor(() => Station.Served(s => s.Scans.Count) == 1);
                 Assert.Equal(new[] { "QR-1004 online NA" }, Station.Served(s => s.Scans.Select(c => c.id + " " + c.source + " " + c.image).ToArray()));
                 Assert.False(station.Enabled("button5"));
+
+                // A search with no match leaves nothing for Lookup ID Info to show.
+                station.Type("textBox2", "nobody");
+                station.Click("button3");
+                Assert.Empty(station.Items("comboBoxlookup"));
+                Assert.False(station.Enabled("button4"));
             }
         }
 
