@@ -896,7 +896,7 @@ namespace FaceRecognition
                                     {
                                         if (qrtyp == "T")
                                         {
-                                            qresp.accessed = qresp.accessed + 1.ToString(); // update client copy
+                                            qresp.accessed = (int.Parse(qresp.accessed) + 1).ToString(); // update client copy
                                         }
 
                                         requestdata.maxrec = requestdata.maxrec + 1;
@@ -2499,7 +2499,7 @@ namespace FaceRecognition
                             {
                                 if (qrtyp == "T")
                                 {
-                                    qresp.accessed = qresp.accessed + 1.ToString(); // update client copy
+                                    qresp.accessed = (int.Parse(qresp.accessed) + 1).ToString(); // update client copy
                                 }
 
                                 requestdata.maxrec = requestdata.maxrec + 1;
