@@ -383,13 +383,13 @@ namespace FaceRecognition
 
                     if (combocamp.Items.Count > 0)
                     {
-                        combocamp.SelectedIndex = 0;
                         // selectcampaign is set only when at least one real campaign follows
                         // "All", and launcher2 does nothing without it.
                         if (combocamp.Items.Count > 1)
                         {
                             selectcampaign = true;
                          }
+                        combocamp.SelectedIndex = 0;
                     }
 
                     //--------------------LOCKS--------------
@@ -2569,11 +2569,11 @@ namespace FaceRecognition
 
                     if (combocamp.Items.Count > 0)
                     {
-                        combocamp.SelectedIndex = 0;
                         if (combocamp.Items.Count > 1)
                         {
                             selectcampaign = true;
                          }
+                        combocamp.SelectedIndex = 0;
                     }
 
                     //--------------------LOCKS--------------
