@@ -820,8 +820,9 @@ namespace FaceRecognition
                             if (qrid != "Not Found")
                             {
                                 qresp= facefunctions.getqridsearch(textemail.Text, textpass.Text, qrid, responseqrdata);
-                                transaction = DateTime.Now.ToString("yyyyMMdd");
-                                stime = DateTime.Now.ToString("HHmmss");
+                                DateTime scantime = DateTime.Now;
+                                transaction = scantime.ToString("yyyyMMdd");
+                                stime = scantime.ToString("HHmmss");
 
                                 // An id of "0" means the code is not in the downloaded list.
                                 if (qresp.id!="0")
@@ -1144,8 +1145,9 @@ namespace FaceRecognition
 
 
 
-                datecurrent = DateTime.Now.ToString("yyyyMMdd");
-                timecurrent = DateTime.Now.ToString("HH");
+                DateTime now = DateTime.Now;
+                datecurrent = now.ToString("yyyyMMdd");
+                timecurrent = now.ToString("HH");
 
                 // Runs at most once per calendar day, in the hour whose "HH" text equals
                 // comborefresh, and only with internal locks set to Y. datelast is set before the
@@ -2437,8 +2439,9 @@ namespace FaceRecognition
                     if (qrid != "Not Found")
                     {
                         qresp= facefunctions.getqridsearch(textemail.Text, textpass.Text, qrid, responseqrdata);
-                        transaction = DateTime.Now.ToString("yyyyMMdd");
-                        stime = DateTime.Now.ToString("HHmmss");
+                        DateTime scantime = DateTime.Now;
+                        transaction = scantime.ToString("yyyyMMdd");
+                        stime = scantime.ToString("HHmmss");
 
                         if (qresp.id != "0")
                         {

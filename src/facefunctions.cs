@@ -454,22 +454,23 @@ namespace FaceRecognition
             request0.campaign = campaign;
             request0.image = image;
 
-            var systemtime =  DateTime.Now;
+            var now = DateTime.Now;
+            var systemtime =  now;
             systemtime = DateTime.Parse(systemtime.ToString());
             var year = systemtime.Year.ToString();
-            systemtime = DateTime.Now;
+            systemtime = now;
             systemtime = DateTime.Parse(systemtime.ToString());
             var month = systemtime.Month.ToString();
-            systemtime = DateTime.Now;
+            systemtime = now;
             systemtime = DateTime.Parse(systemtime.ToString());
             var day = systemtime.Day.ToString();
-            systemtime = DateTime.Now;
+            systemtime = now;
             systemtime = DateTime.Parse(systemtime.ToString());
             var hour = systemtime.Hour.ToString();
-            systemtime = DateTime.Now;
+            systemtime = now;
             systemtime = DateTime.Parse(systemtime.ToString());
             var minute = systemtime.Minute.ToString();
-            systemtime = DateTime.Now;
+            systemtime = now;
             systemtime = DateTime.Parse(systemtime.ToString());
             var second = systemtime.Second.ToString();
 
