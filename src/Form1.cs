@@ -690,7 +690,7 @@ namespace FaceRecognition
                 {
                     // Mirrored horizontally, and both the preview and the decoder get the mirrored
                     // image.
-                    frame = frame.Flip(FlipMode.Y);
+                    Cv2.Flip(frame, frame, FlipMode.Y);
                     Image imgFrame = BitmapConverter.ToBitmap(frame);
                     Invoke((MethodInvoker)delegate {
                     if (picturescan.Image != null)
@@ -768,10 +768,11 @@ namespace FaceRecognition
                             {
 
 
-                                frame = frame.Flip(FlipMode.Y);
+                                Cv2.Flip(frame, frame, FlipMode.Y);
 
                                 Image imgFrame2 = BitmapConverter.ToBitmap(frame);
                                 image64 = ImageToBase64_2(imgFrame2, 75);
+                                imgFrame2.Dispose();
 
                             }
 
@@ -1562,10 +1563,13 @@ namespace FaceRecognition
 
             try
             {
-                using (MemoryStream mStream = new MemoryStream(Convert.FromBase64String(filestringimg)))
+                // The stream stays open for the image's lifetime, as Image.FromStream needs.
+                Image image = Image.FromStream(new MemoryStream(Convert.FromBase64String(filestringimg)));
+                if (pictureBoxtmp.Image != null)
                 {
-                    pictureBoxtmp.Image = Image.FromStream(mStream);
+                    pictureBoxtmp.Image.Dispose();
                 }
+                pictureBoxtmp.Image = image;
             }
             catch
             {
@@ -2059,9 +2063,10 @@ namespace FaceRecognition
                 if (vc2.Read(frame))
                 {
 
-                    frame = frame.Flip(FlipMode.Y);
+                    Cv2.Flip(frame, frame, FlipMode.Y);
                     Image imgFrame = BitmapConverter.ToBitmap(frame);
                      image64 = ImageToBase64_2(imgFrame, 75);
+                    imgFrame.Dispose();
 
                 }
 

@@ -42,7 +42,7 @@ namespace FaceRecognition
             request0end.data_arr = base64encoded;
 
             jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0end);
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -80,7 +80,7 @@ namespace FaceRecognition
             request0end.data_arr = base64encoded;
 
             jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0end);
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -119,7 +119,7 @@ namespace FaceRecognition
             request0end.data_arr = base64encoded;
 
             jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0end);
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -149,7 +149,7 @@ namespace FaceRecognition
             request.Method = RestSharp.Method.Post;
             request.Resource = @"/b4trackqrresendapps.php";
 
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -188,7 +188,7 @@ namespace FaceRecognition
 
             jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0);
 
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -231,7 +231,7 @@ namespace FaceRecognition
                 request0end.data_arr = base64encoded;
 
                 jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0end);
-                var client = new RestClient(url);
+                using var client = new RestClient(url);
 
                 request.RequestFormat = DataFormat.Json;
                 request.AddHeader("Content-Type", "application/json");
@@ -270,7 +270,7 @@ namespace FaceRecognition
             request0end.data_arr = base64encoded;
 
             jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0end);
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -324,15 +324,15 @@ namespace FaceRecognition
 
                 request.Resource = @"/zeroconf/switch" ;
 
-                var client = new RestClient(baseip);
+                using var client = new RestClient(baseip);
 
                 request.RequestFormat = DataFormat.Json;
                 request.AddHeader("Content-Type", "application/json");
                 request.AddJsonBody(resttmp);
 
-                response = client.Execute(request);
-
                 request.AddHeader("X-Requested-With", "XMLHttpRequest");
+
+                response = client.Execute(request);
 
             }
             else
@@ -354,7 +354,7 @@ namespace FaceRecognition
 
                 request.Resource = "/" + switchval;
 
-                var client = new RestClient(baseip);
+                using var client = new RestClient(baseip);
                 response = client.Execute(request);
             }
 
@@ -387,7 +387,7 @@ namespace FaceRecognition
             request0end.data_arr = base64encoded;
 
             jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0end);
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -425,7 +425,7 @@ namespace FaceRecognition
             request0end.data_arr = base64encoded;
 
             jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0end);
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -493,7 +493,7 @@ namespace FaceRecognition
             request0end.data_arr = base64encoded;
 
             jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0end);
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -533,7 +533,7 @@ namespace FaceRecognition
             request0end.data_arr = base64encoded;
 
             jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0end);
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -565,7 +565,7 @@ namespace FaceRecognition
             request.Method = RestSharp.Method.Post;
             request.Resource = @"/qrscanchkthinapi2offlinewinapp.php";
 
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -604,7 +604,7 @@ namespace FaceRecognition
             request0end.data_arr = base64encoded;
 
             jsonbody = Newtonsoft.Json.JsonConvert.SerializeObject(request0end);
-            var client = new RestClient(url);
+            using var client = new RestClient(url);
 
             request.RequestFormat = DataFormat.Json;
             request.AddHeader("Content-Type", "application/json");
@@ -691,6 +691,7 @@ namespace FaceRecognition
                 System.Drawing.Image image1 = System.Drawing.Image.FromStream(bmpStream);
 
                 bitmap = new System.Drawing.Bitmap(image1);
+                image1.Dispose();
             }
             return bitmap;
         }
@@ -699,7 +700,8 @@ namespace FaceRecognition
         //-------------Sharpen-----------
         public static Bitmap Sharpen(System.Drawing.Image image, double strength)
         {
-            using (System.Drawing.Bitmap bitmapImage = image as System.Drawing.Bitmap)
+            // The caller keeps its image; only the clone is changed and returned.
+            System.Drawing.Bitmap bitmapImage = image as System.Drawing.Bitmap;
             {
                 if (bitmapImage != null)
                 {
