@@ -236,7 +236,7 @@ namespace FaceRecognition
 
 
 
-        private void cmaerapop()
+        private void camerapop()
         {
             combocamlist.Items.Clear();
             combocamlist2.Items.Clear();
@@ -397,9 +397,9 @@ namespace FaceRecognition
                     string respnlocks = facefunctions.getlocks(textemail.Text, textpass.Text, combostation.Text);
                     // If this lock reply fails to parse, the catch also clears the campaign list
                     // already filled above.
-                    getlocklresponse locksn = new getlocklresponse();
+                    getlockresponse locksn = new getlockresponse();
 
-                    locksn = JsonConvert.DeserializeObject<getlocklresponse>(faceapis.Cstr(Convert.FromBase64String(respnlocks)));
+                    locksn = JsonConvert.DeserializeObject<getlockresponse>(faceapis.Cstr(Convert.FromBase64String(respnlocks)));
                     lockinfo = locksn.data;
                     lockmax = locksn.maxcount;
 
@@ -1157,13 +1157,13 @@ namespace FaceRecognition
                 {
                     datelast = datecurrent;
                     string respnlocks = facefunctions.getlocks(textemail.Text, textpass.Text, combostation.Text);
-                    getlocklresponse locksn = new getlocklresponse();
+                    getlockresponse locksn = new getlockresponse();
                     try
                     {
 
 
 
-                        locksn = JsonConvert.DeserializeObject<getlocklresponse>(faceapis.Cstr(Convert.FromBase64String(respnlocks)));
+                        locksn = JsonConvert.DeserializeObject<getlockresponse>(faceapis.Cstr(Convert.FromBase64String(respnlocks)));
                         lockinfo = locksn.data;
                         lockmax = locksn.maxcount;
 
@@ -1313,11 +1313,11 @@ namespace FaceRecognition
 
 
 
-            ImageCodecInfo jgpEncoder = GetEncoderInfo("image/jpeg");
+            ImageCodecInfo jpegEncoder = GetEncoderInfo("image/jpeg");
             using (MemoryStream ms = new MemoryStream())
             {
 
-                imageIn.Save(ms, jgpEncoder, myEncoderParameters);
+                imageIn.Save(ms, jpegEncoder, myEncoderParameters);
                 return Convert.ToBase64String(ms.ToArray());
             }
         }
@@ -1797,7 +1797,7 @@ namespace FaceRecognition
             urlcontent2base640_sync(responseqrdata.maxcount);
         }
 
-        private int golbal_precent_get()
+        private int global_percent_get()
         {
             return global_percent1;
         }
@@ -1940,11 +1940,11 @@ namespace FaceRecognition
         {
             string resp = facefunctions.getresendpass(textemail.Text);
             textcomment.Visible = true;
-            geresendpassresponse resendresp = new geresendpassresponse();
+            getresendpassresponse resendresp = new getresendpassresponse();
             try
             {
                 // This reply is parsed as plain JSON, unlike the base64 replies elsewhere.
-                resendresp = JsonConvert.DeserializeObject<geresendpassresponse>(resp);
+                resendresp = JsonConvert.DeserializeObject<getresendpassresponse>(resp);
                 textcomment.Text = resendresp.status;
             }
             catch
@@ -2533,12 +2533,12 @@ namespace FaceRecognition
 
         private void pictureBox3_Click(object sender, EventArgs e)
         {
-            cmaerapop();
+            camerapop();
         }
 
         private void pictureBox2_Click(object sender, EventArgs e)
         {
-            cmaerapop();
+            camerapop();
         }
 
         private void button6_Click(object sender, EventArgs e)
@@ -2587,9 +2587,9 @@ namespace FaceRecognition
                     //--------------------LOCKS--------------
 
                     string respnlocks = facefunctions.getlocks(textemail.Text, textpass.Text, combostation.Text);
-                    getlocklresponse locksn = new getlocklresponse();
+                    getlockresponse locksn = new getlockresponse();
 
-                    locksn = JsonConvert.DeserializeObject<getlocklresponse>(faceapis.Cstr(Convert.FromBase64String(respnlocks)));
+                    locksn = JsonConvert.DeserializeObject<getlockresponse>(faceapis.Cstr(Convert.FromBase64String(respnlocks)));
                     lockinfo = locksn.data;
                     lockmax = locksn.maxcount;
 

@@ -80,7 +80,7 @@ namespace FaceRecognition
             public string id { get; set; }
             public string state { get; set; }
         }
-        public class setlocklresponse
+        public class setlockresponse
         {
             public string status { get; set; }
             public string errcode { get; set; }
@@ -92,7 +92,7 @@ namespace FaceRecognition
             public string pass { get; set; }
             public string sid { get; set; }
         }
-        public class getlocklresponse
+        public class getlockresponse
         {
             public string status { get; set; }
             public string errcode { get; set; }
@@ -109,7 +109,7 @@ namespace FaceRecognition
         /// of the payload. Because structs are copied on assignment, changing a copy leaves the
         /// original unchanged.
         /// </summary>
-        public struct putlocklrequest
+        public struct putlockrequest
         {
             public string deviceid { get; set; }
             public switchstruct data;
@@ -225,7 +225,7 @@ namespace FaceRecognition
         {
             public string email { get; set; }
         }
-        public class geresendpassresponse
+        public class getresendpassresponse
         {
             public string status { get; set; }
         }

@@ -310,8 +310,8 @@ namespace FaceRecognition
 
             if (ip1.IndexOf("zeroconf") >= 0)
             {
-                faceapis.putlocklrequest request0;
-                request0 = new faceapis.putlocklrequest();
+                faceapis.putlockrequest request0;
+                request0 = new faceapis.putlockrequest();
 
                 var request = new RestRequest("", Method.Get);
 
