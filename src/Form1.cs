@@ -625,7 +625,7 @@ namespace FaceRecognition
 
             try
             {
-                Form.ActiveForm.Text = "Melveria QR Tracker : Offline Data " + global_percent1.ToString() + "% Complete";
+                Form.ActiveForm.Text = "Melveria QR Tracker : Offline Data " + global_percent.ToString() + "% Complete";
             }
             catch
             {
@@ -638,7 +638,7 @@ namespace FaceRecognition
 
             try
             {
-                Form.ActiveForm.Text = "Melveria QR Tracker : Offline Data " + global_percent1.ToString() + "% Complete (" + global_counter.ToString() + ")";
+                Form.ActiveForm.Text = "Melveria QR Tracker : Offline Data " + global_percent.ToString() + "% Complete (" + global_counter.ToString() + ")";
             }
             catch
             {
@@ -657,7 +657,7 @@ namespace FaceRecognition
 
 
 
-        public  int global_percent1 { get; set; }
+        public  int global_percent { get; set; }
 
 
 
@@ -771,7 +771,7 @@ namespace FaceRecognition
                                 Cv2.Flip(frame, frame, FlipMode.Y);
 
                                 Image imgFrame2 = BitmapConverter.ToBitmap(frame);
-                                image64 = ImageToBase64_2(imgFrame2, 75);
+                                image64 = ImageToBase64(imgFrame2, 75);
                                 imgFrame2.Dispose();
 
                             }
@@ -1213,7 +1213,7 @@ namespace FaceRecognition
                             // Replaces every picurl in responseqrdata with base64 image data,
                             // which is the form getfilebase64topictureboxr expects when usemem is
                             // set.
-                            offlinefiles0();
+                            offlinefilesprogress();
 
                         }
                     }
@@ -1290,10 +1290,10 @@ namespace FaceRecognition
         }
 
         /// <summary>
-        /// resolution is the JPEG quality value, 0 to 100, and callers pass 75. Higher values make
+        /// quality is the JPEG quality value, 0 to 100, and callers pass 75. Higher values make
         /// a longer base64 string for each scan photo.
         /// </summary>
-        public string ImageToBase64_2(Image imageIn, long resolution)
+        public string ImageToBase64(Image imageIn, long quality)
         {
 
 
@@ -1308,7 +1308,7 @@ namespace FaceRecognition
             EncoderParameter myEncoderParameter;
 
             myEncoder = System.Drawing.Imaging.Encoder.Quality;
-            myEncoderParameter = new EncoderParameter(myEncoder, resolution);
+            myEncoderParameter = new EncoderParameter(myEncoder, quality);
             myEncoderParameters.Param[0] = myEncoderParameter;
 
 
@@ -1381,7 +1381,7 @@ namespace FaceRecognition
         }
 
 
-        private async void urlcontent2base640(string fileUrl, int idx)
+        private async void urlcontent2base64(string fileUrl, int idx)
         {
 
 
@@ -1411,7 +1411,7 @@ namespace FaceRecognition
         /// re-enables start, sync and lookup. maxsize is used as the number of result entries to
         /// walk.
         /// </summary>
-        private async void urlcontent2base640_sync(int maxsize)
+        private async void urlcontent2base64progress(int maxsize)
         {
             int j=0;
 
@@ -1472,12 +1472,12 @@ namespace FaceRecognition
                     // 25, and the last pass reports 100.
                     j = (int)Math.Round(100d * ((double)(i + 1) / (double)responseqrdata.maxcount));
 
-                    global_percent1 = j;
+                    global_percent = j;
                     // Each record starts a thread that only sets the title text. Form.ActiveForm
                     // is null when another application has focus, and progressqrdata swallows that
                     // exception.
-                    Thread processthread1 = new Thread(progressqrdata);
-                    processthread1.Start(global_percent1);
+                    Thread progressthread = new Thread(progressqrdata);
+                    progressthread.Start(global_percent);
 
 
 
@@ -1492,14 +1492,14 @@ namespace FaceRecognition
 
             // Loaded after the records so that picurloffline holds the denied image for memory
             // mode.
-            urlcontent2base640_2_str(url);
+            urlcontent2picurloffline(url);
 
 
 
 
             try
             {
-                Form.ActiveForm.Text = "Melveria QR Tracker : Offline Data Loaded " + (global_percent1).ToString() + "% of " + responseqrdata.maxcount.ToString() + " Records";
+                Form.ActiveForm.Text = "Melveria QR Tracker : Offline Data Loaded " + (global_percent).ToString() + "% of " + responseqrdata.maxcount.ToString() + " Records";
             }
             catch
             { 
@@ -1524,7 +1524,7 @@ namespace FaceRecognition
         /// in memory mode. Because it is async void, callers continue before the download
         /// completes.
         /// </summary>
-        private async void urlcontent2base640_2_str(string fileUrl)
+        private async void urlcontent2picurloffline(string fileUrl)
         {
 
 
@@ -1575,7 +1575,7 @@ namespace FaceRecognition
             {
                 string url = ConfigurationManager.AppSettings["napicurl"];
 
-                urlcontent2base640_2_str(url);
+                urlcontent2picurloffline(url);
             }
         }
 
@@ -1792,21 +1792,21 @@ namespace FaceRecognition
             processthread.Start();
         }
 
-        private void offlinefiles0()
+        private void offlinefilesprogress()
         {
-            urlcontent2base640_sync(responseqrdata.maxcount);
+            urlcontent2base64progress(responseqrdata.maxcount);
         }
 
         private int global_percent_get()
         {
-            return global_percent1;
+            return global_percent;
         }
 
-        private void progressqrdata(object global_percent2)
+        private void progressqrdata(object percent)
         {
             try
             {
-                Form.ActiveForm.Text = "Melveria QR Tracker : Offline Images Loading " + ((int)global_percent2).ToString() + "% of " +  responseqrdata.maxcount.ToString() + " Records";
+                Form.ActiveForm.Text = "Melveria QR Tracker : Offline Images Loading " + ((int)percent).ToString() + "% of " +  responseqrdata.maxcount.ToString() + " Records";
             }
             catch
             {
@@ -1836,7 +1836,7 @@ namespace FaceRecognition
 
         private void launcher2()
         {
-            // Offline modes disable start, sync and lookup until urlcontent2base640_sync turns
+            // Offline modes disable start, sync and lookup until urlcontent2base64progress turns
             // them back on.
             if (combodowndata.SelectedIndex > 0)
             {
@@ -1900,7 +1900,7 @@ namespace FaceRecognition
 
                     }
 
-                    offlinefiles0();
+                    offlinefilesprogress();
 
                     
 
@@ -2065,7 +2065,7 @@ namespace FaceRecognition
 
                     Cv2.Flip(frame, frame, FlipMode.Y);
                     Image imgFrame = BitmapConverter.ToBitmap(frame);
-                     image64 = ImageToBase64_2(imgFrame, 75);
+                     image64 = ImageToBase64(imgFrame, 75);
                     imgFrame.Dispose();
 
                 }
