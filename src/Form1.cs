@@ -64,8 +64,8 @@ namespace FaceRecognition
         private System.Media.SoundPlayer deniedsound =new System.Media.SoundPlayer(Properties.Resources.deniedfinal);
        
 
-        getqrdataoffline1 requestdata;
-        getqrdataoffline1 requestdatafin;
+        getqrdataofflinerecords requestdata;
+        getqrdataofflinerecords requestdatafin;
 
         private static System.Threading.Timer displaytimers2;
         private System.Timers.Timer displaytimers;
@@ -226,9 +226,9 @@ namespace FaceRecognition
             currentofflinepath = curdir + Path.DirectorySeparatorChar + "offlinerecords.txt";
             currentofflineinputpath = curdir + Path.DirectorySeparatorChar + "offlineinputrecords.txt";
             // Capacity 10000 matches the maxrec limit checked before each offline save.
-            requestdata = new getqrdataoffline1();
+            requestdata = new getqrdataofflinerecords();
             requestdata.maxrec = 0;
-            requestdata.data = new getqrdataoffline0[10000];
+            requestdata.data = new getqrdataofflinerecord[10000];
             requestdata.data[0].id = "1";
 
         }
@@ -1965,9 +1965,9 @@ namespace FaceRecognition
         /// </summary>
         private void offlinesync()
         {
-            getqrdataoffline1 requestdata1 = new getqrdataoffline1(); ;
+            getqrdataofflinerecords requestdata1 = new getqrdataofflinerecords(); ;
 
-            requestdata1.data = new getqrdataoffline0[requestdata.maxrec];
+            requestdata1.data = new getqrdataofflinerecord[requestdata.maxrec];
 
             int j = 0;
 
@@ -2099,9 +2099,9 @@ namespace FaceRecognition
             if (lc>0)
             {
 
-                requestdatafin = new getqrdataoffline1();
-                requestdata = new getqrdataoffline1();
-                requestdata.data = new getqrdataoffline0[lc];
+                requestdatafin = new getqrdataofflinerecords();
+                requestdata = new getqrdataofflinerecords();
+                requestdata.data = new getqrdataofflinerecord[lc];
 
                 requestdata = facefunctions.readoffline(currentofflinepath, requestdata, lc);
                 long j = 0;
@@ -2119,7 +2119,7 @@ namespace FaceRecognition
                         arrsizetmp=(lc-j);
                     }
 
-                    requestdatafin.data = new getqrdataoffline0[arrsizetmp];
+                    requestdatafin.data = new getqrdataofflinerecord[arrsizetmp];
                     for (long i = j; i < (j + arrsizetmp); i++)
                     {
                         requestdatafin.data[g] = requestdata.data[i];

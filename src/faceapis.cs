@@ -327,14 +327,14 @@ namespace FaceRecognition
         /// Wraps records of the same element type used in getqrdataoffline, but without email and
         /// pass.
         /// </summary>
-        public class getqrdataoffline1
+        public class getqrdataofflinerecords
         {
-            public getqrdataoffline0[] data;
+            public getqrdataofflinerecord[] data;
             public int maxrec { get; set; }
         }
         /// <summary>
         /// Not used by the other types shown here. It carries a subset of the fields in
-        /// getqrdataoffline0.
+        /// getqrdataofflinerecord.
         /// </summary>
         public class getqrdataoffline10
         {
@@ -361,11 +361,11 @@ namespace FaceRecognition
             /// <summary>
             /// A null value here is serialized as JSON null, not as an empty array.
             /// </summary>
-            public getqrdataoffline0[] data;
+            public getqrdataofflinerecord[] data;
             public int maxrec { get; set; }
         }
 
-        public struct getqrdataoffline0
+        public struct getqrdataofflinerecord
         {
             public string id { get; set; }
             public string picurl { get; set; }

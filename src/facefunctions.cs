@@ -548,7 +548,7 @@ namespace FaceRecognition
         //-------------getqrdata-----------
 
         //-------------getqrdataofflineupdate-----------
-        public static string getqrdataofflineupdate(string email, string pass, faceapis.getqrdataoffline1 responseqrdata2)
+        public static string getqrdataofflineupdate(string email, string pass, faceapis.getqrdataofflinerecords records)
         {
             var url = ConfigurationManager.AppSettings["serviceurl"] + "/Campaign";
 
@@ -557,8 +557,8 @@ namespace FaceRecognition
 
             request0.email = email;
             request0.pass = pass;
-            request0.maxrec = responseqrdata2.maxrec;
-            request0.data= responseqrdata2.data;
+            request0.maxrec = records.maxrec;
+            request0.data= records.data;
 
             var jsonss = Newtonsoft.Json.JsonConvert.SerializeObject(request0);
 
@@ -655,17 +655,17 @@ namespace FaceRecognition
         //-------------getqrsearchnameoffline-----------
 
         //-------------getqridsearch-----------
-        public static faceapis.getqrdataresult getqridsearch(string email, string pass, string qrid, faceapis.getqrdataresponse responseqrdata2)
+        public static faceapis.getqrdataresult getqridsearch(string email, string pass, string qrid, faceapis.getqrdataresponse responseqrdata)
         {
             Boolean isfound = false;
             int i = 0;
-            faceapis.getqrdataresult responseqridsearch0 = new faceapis.getqrdataresult();
-            while(isfound == false && i < responseqrdata2.maxcount)
+            faceapis.getqrdataresult responseqridsearch = new faceapis.getqrdataresult();
+            while(isfound == false && i < responseqrdata.maxcount)
             {
-                if (responseqrdata2.result[i].id==qrid && responseqrdata2.result[i].active == "Y")
+                if (responseqrdata.result[i].id==qrid && responseqrdata.result[i].active == "Y")
                 {
                     isfound = true;
-                    responseqridsearch0 = responseqrdata2.result[i];
+                    responseqridsearch = responseqrdata.result[i];
 
                 }
                 else
@@ -676,9 +676,9 @@ namespace FaceRecognition
 
             if (isfound == false)
             {
-                responseqridsearch0.id = "0";
+                responseqridsearch.id = "0";
             }
-            return responseqridsearch0;
+            return responseqridsearch;
         }
         //-------------getqridsearch-----------
 
@@ -915,7 +915,7 @@ namespace FaceRecognition
         //-------------saveofflineinput-----------
 
         //-------------readoffline-----------
-        public static faceapis.getqrdataoffline1 readoffline(string filepath, faceapis.getqrdataoffline1 recordfin, long linesize)
+        public static faceapis.getqrdataofflinerecords readoffline(string filepath, faceapis.getqrdataofflinerecords recordfin, long linesize)
         {
             int inum = 0;
 
