@@ -46,7 +46,7 @@ namespace FaceRecognition
         private System.Drawing.Bitmap bitmap1;
         private string filename1;
         private string curdir;
-        private string restmp = "none";
+        private string qridlast = "none";
         private bool usemem;
         private bool displaybol = true;
         private string image64;
@@ -360,11 +360,11 @@ namespace FaceRecognition
             {
                 selectcampaign = false;
                 
-                string camrespoffline = facefunctions.getcampaignlist(textemail.Text, textpass.Text);
+                string camresp = facefunctions.getcampaignlist(textemail.Text, textpass.Text);
                 getcampaignresponse responsen = new getcampaignresponse();
                 try
                 {
-                    responsen = JsonConvert.DeserializeObject<getcampaignresponse>(faceapis.Cstr(Convert.FromBase64String(camrespoffline)));
+                    responsen = JsonConvert.DeserializeObject<getcampaignresponse>(faceapis.Cstr(Convert.FromBase64String(camresp)));
 
                     // Clearing resets the selection, so setting index 0 below raises
                     // SelectedIndexChanged and starts launcher2.
@@ -750,12 +750,12 @@ namespace FaceRecognition
 
                     // A decode is processed only if it differs from the last processed ID and is
                     // not "Not Found", or on every frame when dupscan is unchecked. In that case
-                    // even "Not Found" frames pass and end with status "1". restmp holds the last
+                    // even "Not Found" frames pass and end with status "1". qridlast holds the last
                     // processed ID, and stopbut_Click resets it to "none" so the first scan after
                     // a restart always passes.
-                    if ((qrid != restmp && qrid != "Not Found") || dupscan.Checked == false)
+                    if ((qrid != qridlast && qrid != "Not Found") || dupscan.Checked == false)
                     {
-                        restmp = qrid;
+                        qridlast = qrid;
 
                         // The photo camera shares frame with the scan camera. image64 goes with
                         // the online check or the offline record, and is "NA" when the photo
@@ -1739,7 +1739,7 @@ namespace FaceRecognition
 
 
         /// <summary>
-        /// Clearing timerbol ends launcher after its current pass. restmp is reset so the same ID
+        /// Clearing timerbol ends launcher after its current pass. qridlast is reset so the same ID
         /// is accepted again after a restart.
         /// </summary>
         private void stopbut_Click(object sender, EventArgs e)
@@ -1761,7 +1761,7 @@ namespace FaceRecognition
             picturestatus.Visible = false;
             picturestatus2.Visible = false;
             timerbol = false;
-            restmp = "none";
+            qridlast = "none";
 
 
             System.Threading.Thread.Sleep(500);
@@ -1857,9 +1857,9 @@ namespace FaceRecognition
             {
 
 
-                string camrespoffline = facefunctions.getidcampaignlist(textemail.Text, textpass.Text, combocamp.Text);
+                string camresp = facefunctions.getidcampaignlist(textemail.Text, textpass.Text, combocamp.Text);
                 getidcampaignresponse responsen = new getidcampaignresponse();
-                responsen = JsonConvert.DeserializeObject<getidcampaignresponse>(faceapis.Cstr(Convert.FromBase64String(camrespoffline)));
+                responsen = JsonConvert.DeserializeObject<getidcampaignresponse>(faceapis.Cstr(Convert.FromBase64String(camresp)));
 
 
 
@@ -2401,24 +2401,24 @@ namespace FaceRecognition
             string status = "NA";
             string transaction="";
             string stime="";
-            string image64test;
+            string image64snapshot;
 
 
-            image64test = snapshotimage64();
+            image64snapshot = snapshotimage64();
 
 
             //// aleart: proccess only if qrid is new or if dupscan is false;
             getqridresponse responseqrid = new getqridresponse();
             getqrdataresult qresp = new getqrdataresult();
-            if ((qrid != restmp && qrid != "Not Found") || dupscan.Checked == false)
+            if ((qrid != qridlast && qrid != "Not Found") || dupscan.Checked == false)
             {
-                restmp = qrid;
+                qridlast = qrid;
 
                 if (combodowndata.Text == "N")
                 {
                     if (qrid != "Not Found")
                     {
-                        string getqridresp = facefunctions.getqrid(textemail.Text, textpass.Text, qrid, combocamp.Text, image64test);
+                        string getqridresp = facefunctions.getqrid(textemail.Text, textpass.Text, qrid, combocamp.Text, image64snapshot);
 
                         try
                         {
@@ -2511,7 +2511,7 @@ namespace FaceRecognition
                                 }
 
                                 requestdata.maxrec = requestdata.maxrec + 1;
-                                facefunctions.saveoffline(qrid + "--sep--" + picurlorig + "--sep--" + qrtyp + "--sep--" + comment + "--sep--" + info + "--sep--" + cemail + "--sep--" + transaction.Substring(0, 4) + "--sep--" + transaction.Substring(4, 2) + "--sep--" + transaction.Substring(6, 2) + "--sep--" + stime.Substring(0, 2) + "--sep--" + stime.Substring(2, 2) + "--sep--" + stime.Substring(4, 2) + "--sep--" + image64test, currentofflinepath);
+                                facefunctions.saveoffline(qrid + "--sep--" + picurlorig + "--sep--" + qrtyp + "--sep--" + comment + "--sep--" + info + "--sep--" + cemail + "--sep--" + transaction.Substring(0, 4) + "--sep--" + transaction.Substring(4, 2) + "--sep--" + transaction.Substring(6, 2) + "--sep--" + stime.Substring(0, 2) + "--sep--" + stime.Substring(2, 2) + "--sep--" + stime.Substring(4, 2) + "--sep--" + image64snapshot, currentofflinepath);
 
 
                             }
@@ -2554,11 +2554,11 @@ namespace FaceRecognition
             {
                 selectcampaign = false;
                 
-                string camrespoffline = facefunctions.getcampaignlist(textemail.Text, textpass.Text);
+                string camresp = facefunctions.getcampaignlist(textemail.Text, textpass.Text);
                 getcampaignresponse responsen = new getcampaignresponse();
                 try
                 {
-                    responsen = JsonConvert.DeserializeObject<getcampaignresponse>(faceapis.Cstr(Convert.FromBase64String(camrespoffline)));
+                    responsen = JsonConvert.DeserializeObject<getcampaignresponse>(faceapis.Cstr(Convert.FromBase64String(camresp)));
 
                     // Clearing resets the selection, so setting index 0 below raises
                     // SelectedIndexChanged and starts launcher2.
