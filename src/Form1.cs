@@ -305,19 +305,17 @@ namespace FaceRecognition
         {
             int rgb;
             Color c;
-            System.Drawing.Bitmap tmpBmp = Bmp;
 
             for (int y = 0; y < Bmp.Height; y++)
                 for (int x = 0; x < Bmp.Width; x++)
                 {
-                    c = tmpBmp.GetPixel(x, y);
+                    c = Bmp.GetPixel(x, y);
                     // Luma weights. (200, 100, 50) gives 60 + 58.7 + 5.7 = 124.4, which rounds to
-                    // 124. tmpBmp is the same object as Bmp, so the input bitmap is changed in
-                    // place and also returned.
+                    // 124. The input bitmap is changed in place and also returned.
                     rgb = (int)Math.Round(.299 * c.R + .587 * c.G + .114 * c.B);
-                    tmpBmp.SetPixel(x, y, Color.FromArgb(rgb, rgb, rgb));
+                    Bmp.SetPixel(x, y, Color.FromArgb(rgb, rgb, rgb));
                 }
-            return tmpBmp;
+            return Bmp;
         }
 
 
@@ -325,12 +323,11 @@ namespace FaceRecognition
         {
             int rgb;
             Color c;
-            System.Drawing.Bitmap tmpBmp = Bmp;
 
             for (int y = 0; y < Bmp.Height; y++)
                 for (int x = 0; x < Bmp.Width; x++)
                 {
-                    c = tmpBmp.GetPixel(x, y);
+                    c = Bmp.GetPixel(x, y);
                     // Only the green channel is tested. G above 127 becomes white and 127 or less
                     // becomes black, whatever R and B are.
                     if (c.G > 127)
@@ -342,9 +339,9 @@ namespace FaceRecognition
                         rgb = 0;
                     }
 
-                    tmpBmp.SetPixel(x, y, Color.FromArgb(rgb, rgb, rgb));
+                    Bmp.SetPixel(x, y, Color.FromArgb(rgb, rgb, rgb));
                 }
-            return tmpBmp;
+            return Bmp;
         }
 
 
@@ -397,9 +394,7 @@ namespace FaceRecognition
                     string respnlocks = facefunctions.getlocks(textemail.Text, textpass.Text, combostation.Text);
                     // If this lock reply fails to parse, the catch also clears the campaign list
                     // already filled above.
-                    getlockresponse locksn = new getlockresponse();
-
-                    locksn = JsonConvert.DeserializeObject<getlockresponse>(faceapis.Cstr(Convert.FromBase64String(respnlocks)));
+                    getlockresponse locksn = JsonConvert.DeserializeObject<getlockresponse>(faceapis.Cstr(Convert.FromBase64String(respnlocks)));
                     lockinfo = locksn.data;
                     lockmax = locksn.maxcount;
 
@@ -608,9 +603,8 @@ namespace FaceRecognition
 
             timerbol = true;
             // launcher keeps looping until stopbut_Click or Form1_Closing clears timerbol.
-            Thread processthread = new Thread(launcher);
-            processthread.Start();
-            scanthread = processthread;
+            scanthread = new Thread(launcher);
+            scanthread.Start();
 
         }
 
@@ -1368,9 +1362,7 @@ namespace FaceRecognition
                 using (var ms = new MemoryStream())
                 {
                     result.CopyTo(ms);
-                    byte[] data = ms.ToArray();
-                    string s = Convert.ToBase64String(data);
-                    filestringbase64 = s;
+                    filestringbase64 = Convert.ToBase64String(ms.ToArray());
                 }
 
                 responseqrdata.result[j].picurl = filestringbase64;
@@ -1394,9 +1386,7 @@ namespace FaceRecognition
             using (var ms = new MemoryStream())
             {
                 result.CopyTo(ms);
-                byte[] data = ms.ToArray();
-                string s = Convert.ToBase64String(data);
-                filestringbase64 = s;
+                filestringbase64 = Convert.ToBase64String(ms.ToArray());
             }
 
             responseqrdata.result[idx].picurl = filestringbase64;
@@ -1413,8 +1403,6 @@ namespace FaceRecognition
         /// </summary>
         private async void urlcontent2base64progress(int maxsize)
         {
-            int j=0;
-
             using (HttpClient httpClient = new HttpClient())
             {
 
@@ -1455,9 +1443,7 @@ namespace FaceRecognition
                         using (var ms = new MemoryStream())
                         {
                             stream.CopyTo(ms);
-                            byte[] data = ms.ToArray();
-                            string s = Convert.ToBase64String(data);
-                            filestringbase64 = s;
+                            filestringbase64 = Convert.ToBase64String(ms.ToArray());
                         }
 
                         responseqrdata.result[i].picurl = filestringbase64;
@@ -1470,9 +1456,7 @@ namespace FaceRecognition
                    
                     // Rounded share of records done, this one included. i = 49 of maxcount 200 gives
                     // 25, and the last pass reports 100.
-                    j = (int)Math.Round(100d * ((double)(i + 1) / (double)responseqrdata.maxcount));
-
-                    global_percent = j;
+                    global_percent = (int)Math.Round(100d * ((i + 1) / (double)responseqrdata.maxcount));
                     // Each record starts a thread that only sets the title text. Form.ActiveForm
                     // is null when another application has focus, and progressqrdata swallows that
                     // exception.
@@ -1539,9 +1523,7 @@ namespace FaceRecognition
                 using (var ms = new MemoryStream())
                 {
                     result.CopyTo(ms);
-                    byte[] data = ms.ToArray();
-                    string s = Convert.ToBase64String(data);
-                    filestringbase64 = s;
+                    filestringbase64 = Convert.ToBase64String(ms.ToArray());
                 }
 
                 picurloffline = filestringbase64;
@@ -1681,10 +1663,8 @@ namespace FaceRecognition
 
     private string cleanname(string tmpfilename)
         {
-            string cleanedname = "";
             // Removes only : ! ? , > and <, so "a?b,c.jpg" becomes "abc.jpg".
-            cleanedname=    tmpfilename.Replace(":", "").Replace("!","").Replace("?", "").Replace(",", "").Replace(">", "").Replace( "<", "");
-            return cleanedname;
+            return tmpfilename.Replace(":", "").Replace("!","").Replace("?", "").Replace(",", "").Replace(">", "").Replace( "<", "");
 
 
         }
@@ -1858,8 +1838,7 @@ namespace FaceRecognition
 
 
                 string camresp = facefunctions.getidcampaignlist(textemail.Text, textpass.Text, combocamp.Text);
-                getidcampaignresponse responsen = new getidcampaignresponse();
-                responsen = JsonConvert.DeserializeObject<getidcampaignresponse>(faceapis.Cstr(Convert.FromBase64String(camresp)));
+                getidcampaignresponse responsen = JsonConvert.DeserializeObject<getidcampaignresponse>(faceapis.Cstr(Convert.FromBase64String(camresp)));
 
 
 
@@ -1965,7 +1944,7 @@ namespace FaceRecognition
         /// </summary>
         private void offlinesync()
         {
-            getqrdataofflinerecords requestdata1 = new getqrdataofflinerecords(); ;
+            getqrdataofflinerecords requestdata1 = new getqrdataofflinerecords();
 
             requestdata1.data = new getqrdataofflinerecord[requestdata.maxrec];
 
@@ -2587,9 +2566,7 @@ namespace FaceRecognition
                     //--------------------LOCKS--------------
 
                     string respnlocks = facefunctions.getlocks(textemail.Text, textpass.Text, combostation.Text);
-                    getlockresponse locksn = new getlockresponse();
-
-                    locksn = JsonConvert.DeserializeObject<getlockresponse>(faceapis.Cstr(Convert.FromBase64String(respnlocks)));
+                    getlockresponse locksn = JsonConvert.DeserializeObject<getlockresponse>(faceapis.Cstr(Convert.FromBase64String(respnlocks)));
                     lockinfo = locksn.data;
                     lockmax = locksn.maxcount;
 
@@ -2621,7 +2598,7 @@ namespace FaceRecognition
                     pictureid.Width = pictureid.Width * 2*2;
                     pictureid.Height = pictureid.Height * 2*2;
 
-                    pictureid.Left = (int)Math.Truncate(Convert.ToDouble( picleft * 1.4));
+                    pictureid.Left = (int)(picleft * 1.4);
 
                 }
                 maximage = true;
@@ -2632,8 +2609,8 @@ namespace FaceRecognition
                 if (maximage)
 
                 {
-                    pictureid.Width = (int)Math.Truncate(Convert.ToDouble(pictureid.Width / 2/2));
-                    pictureid.Height = (int)Math.Truncate(Convert.ToDouble(pictureid.Height / 2/2));
+                    pictureid.Width = pictureid.Width / 2/2;
+                    pictureid.Height = pictureid.Height / 2/2;
 
                     pictureid.Left = picleft;
                }

@@ -455,31 +455,12 @@ namespace FaceRecognition
             request0.image = image;
 
             var now = DateTime.Now;
-            var systemtime =  now;
-            systemtime = DateTime.Parse(systemtime.ToString());
-            var year = systemtime.Year.ToString();
-            systemtime = now;
-            systemtime = DateTime.Parse(systemtime.ToString());
-            var month = systemtime.Month.ToString();
-            systemtime = now;
-            systemtime = DateTime.Parse(systemtime.ToString());
-            var day = systemtime.Day.ToString();
-            systemtime = now;
-            systemtime = DateTime.Parse(systemtime.ToString());
-            var hour = systemtime.Hour.ToString();
-            systemtime = now;
-            systemtime = DateTime.Parse(systemtime.ToString());
-            var minute = systemtime.Minute.ToString();
-            systemtime = now;
-            systemtime = DateTime.Parse(systemtime.ToString());
-            var second = systemtime.Second.ToString();
-
-            request0.year = year;
-            request0.month = System.Convert.ToString(month).PadLeft(2, '0');
-            request0.day = System.Convert.ToString(day).PadLeft(2, '0');
-            request0.hour = System.Convert.ToString(hour).PadLeft(2, '0');
-            request0.minute = System.Convert.ToString(minute).PadLeft(2, '0');
-            request0.second = System.Convert.ToString(second).PadLeft(2, '0');
+            request0.year = now.Year.ToString();
+            request0.month = now.Month.ToString().PadLeft(2, '0');
+            request0.day = now.Day.ToString().PadLeft(2, '0');
+            request0.hour = now.Hour.ToString().PadLeft(2, '0');
+            request0.minute = now.Minute.ToString().PadLeft(2, '0');
+            request0.second = now.Second.ToString().PadLeft(2, '0');
 
             var jsonss = Newtonsoft.Json.JsonConvert.SerializeObject(request0);
             base64encoded = Convert.ToBase64String(System.Text.Encoding.UTF8.GetBytes(jsonss));
