@@ -285,7 +285,7 @@ namespace FaceRecognition
         //-------------getlocks-----------
 
         //-------------putlocks-----------
-        public static string putlocks(string ip1, string port1, string id1, string switchstate)
+        public static string putlocks(string address, string port, string deviceid, string switchstate)
         {
             string baseip;
 
@@ -293,29 +293,29 @@ namespace FaceRecognition
 
 
             //get ip only
-            int firstidx = ip1.IndexOf("//");
-            int lastidx = ip1.IndexOf("/", firstidx + 2);
+            int firstidx = address.IndexOf("//");
+            int lastidx = address.IndexOf("/", firstidx + 2);
             if (lastidx > 0)
             {
-                baseip = ip1.Substring(0, lastidx);
+                baseip = address.Substring(0, lastidx);
             }
             else
             {
-                baseip = ip1;
+                baseip = address;
             }
-            if (port1 != "NA")
+            if (port != "NA")
             {
-                baseip = baseip + ":" + port1;
+                baseip = baseip + ":" + port;
             }
 
-            if (ip1.IndexOf("zeroconf") >= 0)
+            if (address.IndexOf("zeroconf") >= 0)
             {
                 faceapis.putlockrequest request0;
                 request0 = new faceapis.putlockrequest();
 
                 var request = new RestRequest("", Method.Get);
 
-                request0.deviceid = id1;
+                request0.deviceid = deviceid;
                 request0.data = new faceapis.switchstruct();
                 request0.data.switch1 = switchstate;
 
@@ -338,7 +338,7 @@ namespace FaceRecognition
             else
             {
 
-                string switchval = ip1.Substring(lastidx + 1, 1);
+                string switchval = address.Substring(lastidx + 1, 1);
                 if (switchstate == "on")
                 {
                     switchval = "@1" + switchval;
