@@ -364,7 +364,7 @@ namespace FaceRecognition
                     responsen = JsonConvert.DeserializeObject<getcampaignresponse>(faceapis.Cstr(Convert.FromBase64String(camresp)));
 
                     // Clearing resets the selection, so setting index 0 below raises
-                    // SelectedIndexChanged and starts launcher2.
+                    // SelectedIndexChanged and starts loadcampaign.
                     combocamp.Items.Clear();
 
                     combocamp.Items.Add("All");
@@ -381,7 +381,7 @@ namespace FaceRecognition
                     if (combocamp.Items.Count > 0)
                     {
                         // selectcampaign is set only when at least one real campaign follows
-                        // "All", and launcher2 does nothing without it.
+                        // "All", and loadcampaign does nothing without it.
                         if (combocamp.Items.Count > 1)
                         {
                             selectcampaign = true;
@@ -1762,7 +1762,7 @@ namespace FaceRecognition
                // A failed or unreadable service reply leaves the campaign unloaded.
                try
                {
-                   launcher2();
+                   loadcampaign();
                }
                catch
                {
@@ -1814,7 +1814,7 @@ namespace FaceRecognition
 
 
 
-        private void launcher2()
+        private void loadcampaign()
         {
             // Offline modes disable start, sync and lookup until urlcontent2base64progress turns
             // them back on.
@@ -2540,7 +2540,7 @@ namespace FaceRecognition
                     responsen = JsonConvert.DeserializeObject<getcampaignresponse>(faceapis.Cstr(Convert.FromBase64String(camresp)));
 
                     // Clearing resets the selection, so setting index 0 below raises
-                    // SelectedIndexChanged and starts launcher2.
+                    // SelectedIndexChanged and starts loadcampaign.
                     combocamp.Items.Clear();
 
                     combocamp.Items.Add("All");
