@@ -387,11 +387,12 @@ namespace ServiceStandIn
             Note("getqrdataofflineupdate: " + data.Count + " records" + (account == null ? ", refused" : ""));
             if (account == null) return new { statusmsg = "Invalid Login" };
             // A batch with an ID the account does not hold is refused whole.
-            JToken unknown = data.FirstOrDefault(scan => !Records(account, "All").Any(r => r.id == (string)scan["id"]));
+            Record[] held = Records(account, "All").ToArray();
+            JToken unknown = data.FirstOrDefault(scan => !held.Any(r => r.id == (string)scan["id"]));
             if (unknown != null) return new { statusmsg = "Unknown ID " + unknown["id"] };
             foreach (JToken scan in data)
             {
-                Record record = Records(account, "All").First(r => r.id == (string)scan["id"]);
+                Record record = held.First(r => r.id == (string)scan["id"]);
                 string time = scan["year"] + "-" + scan["month"] + "-" + scan["day"] + " " + scan["hour"] + ":" + scan["minute"] + ":" + scan["second"];
                 RecordScan(record, time, (string)scan["image"], "offline");
             }
